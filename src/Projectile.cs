@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Player shot: moves along its facing direction, damages enemies, and credits the player.
+/// </summary>
+public class Projectile : MonoBehaviour
+{
+    public float speed;
+    Rigidbody2D rb;
+    public float time;
+    public int damage;
+    public PlayerController player;
+    public bool destroyOnHit = true;
+    private Collider2D col;
+    SpriteRenderer spriteRenderer;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        rb = GetComponent<Rigidbody2D>();
+        col = GetComponent<Collider2D>();
+        spriteRenderer = GetComponent<SpriteRenderer>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        Vector2 spd = new Vector2(transform.right.x, transform.right.y);
+        // Scaled by deltaTime, so speed depends on the frame rate (×40 to compensate).
+        rb.velocity = spd * Time.deltaTime * speed * 40;
+        time -= Time.deltaTime;
+        if (time <= 0)
+        {
+            Destroy(gameObject);
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        // The local named player is actually the enemy that was hit. this.player is the attacker.
+        collision.TryGetComponent<EnemyBasic>(out EnemyBasic player);
+        player?.TakeDamage(damage, this.player);
+        // Hidden and stopped instead of destroyed; the lifetime timer destroys it later.
+        if (destroyOnHit)
+        {
+            spriteRenderer.enabled = false;
+            col.enabled = false;
+            rb.velocity = Vector2.zero;
+        }
+    }
+}
