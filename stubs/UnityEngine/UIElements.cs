@@ -1,0 +1,4 @@
+// Stand-in for the Unity engine, not the real one: the scripts only name this namespace.
+namespace UnityEngine.UIElements
+{
+}
