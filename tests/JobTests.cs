@@ -202,4 +202,56 @@ public class JobTests
         Engine.Run(1);
         Assert.InRange(enemy.health, 1, 4999);
     }
+
+    [Fact]
+    public void EnemiesChaseBiteShootAndFlashWhenHit()
+    {
+        Play.Load("MainScene");
+        PlayerController player = Play.Player;
+        EnemyBasic chaser = Play.Enemy<EnemyBasic>(0, 3);
+        EnemyBasic idle = Play.Enemy<EnemyBasic>(0, 9);
+        Play.Enemy<EnemyBasic>(0.45f);
+        EnenyFast fast = Play.Enemy<EnenyFast>(-0.45f);
+        Engine.Run(0.36f);
+        Assert.InRange(chaser.transform.position.y, 0.5f, 2.8f);
+        Assert.Equal(0, idle.transform.position.x, 0.001f);
+        Assert.Equal(player.maxHealth - 5, player.health);
+        Engine.Run(0.4f);
+        // The fast one has bitten twice, the basic one once.
+        Assert.Equal(player.maxHealth - 15, player.health);
+        fast.TakeDamage(1, player);
+        Assert.Equal(Color.red, fast.GetComponent<SpriteRenderer>().color);
+        Engine.Run(0.22f);
+        Assert.Equal(Color.white, fast.GetComponent<SpriteRenderer>().color);
+
+        Play.Load("MainScene");
+        player = Play.Player;
+        Play.Enemy<EnemyRanged>(2.5f);
+        Engine.Run(1.48f);
+        Assert.Empty(Engine.Components<EnemyProjectile>());
+        Engine.Run(0.04f);
+        Assert.Single(Engine.Components<EnemyProjectile>());
+        Engine.Run(0.4f);
+        Assert.Equal(player.maxHealth - 6, player.health);
+    }
+
+    [Fact]
+    public void SpawnersSendEnemiesInTurnUpToTheirMaximumAndFasterOverTime()
+    {
+        Play.Load("MainScene", true);
+        EnemySpawner first = Engine.Components<EnemySpawner>()[0];
+        EnemySpawner second = Engine.Components<EnemySpawner>()[1];
+        first.timeUpgrade = 4;
+        Engine.Run(2.9f);
+        Assert.Empty(first.GetComponentsInChildren<EnemyBasic>());
+        Engine.Run(0.2f);
+        Assert.Equal(first.enemy.speed, Assert.Single(first.GetComponentsInChildren<EnemyBasic>()).speed);
+        Engine.Run(3);
+        Assert.Equal(first.enemy.speed * 1.1f, first.GetComponentsInChildren<EnemyBasic>()[1].speed, 0.001f);
+        Engine.Run(6);
+        Assert.Equal(2, first.GetComponentsInChildren<EnemyBasic>().Length);
+        Assert.Empty(second.GetComponentsInChildren<EnemyBasic>());
+        Engine.Run(2);
+        Assert.Single(second.GetComponentsInChildren<EnemyBasic>());
+    }
 }
