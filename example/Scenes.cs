@@ -39,7 +39,7 @@ public static class Scenes
 
     /// <summary>
     /// Clicks the button of that name if it is on screen. As with the engine's event system, the
-    /// click is taken in a frame, after the scene has started; a scene that it loads is built.
+    /// click is taken in a frame, after the scene has started; the frame after it follows.
     /// </summary>
     public static bool Click(string name)
     {
@@ -49,7 +49,7 @@ public static class Scenes
             return false;
         }
         button.onClick();
-        Engine.Run(0);
+        Engine.Run(Engine.FrameTime);
         return true;
     }
 

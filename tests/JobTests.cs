@@ -25,12 +25,12 @@ public class JobTests
         float quitAt = 0;
         Action quit = () => quitAt = Time.time;
         Application.quitting += quit;
+        float clickedAt = Time.time + Engine.FrameTime;
         Scenes.Click("Quit");
-        float clickedAt = Time.time;
         Assert.Equal("sound exit\n", Play.Sounds);
         Engine.Run(1);
         Application.quitting -= quit;
-        Assert.InRange(quitAt - clickedAt, 0.49f, 0.53f);
+        Assert.InRange(quitAt - clickedAt, 0.49f, 0.51f);
     }
 
     [Fact]
