@@ -54,9 +54,6 @@ namespace UnityEngine
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
-
-        public override bool Equals(object other) => other is Vector2 v && this == v;
-        public override int GetHashCode() => HashCode.Combine(x, y);
     }
 
     public struct Vector3
