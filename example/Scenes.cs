@@ -32,7 +32,10 @@ public static class Scenes
         {
             for (int b = PlayerLayer; b <= BlastLayer; b++)
             {
-                Physics2D.IgnoreLayerCollision(a, b, !touching.Contains((a, b)) && !touching.Contains((b, a)));
+                if (!touching.Contains((a, b)) && !touching.Contains((b, a)))
+                {
+                    Physics2D.IgnoreLayerCollision(a, b);
+                }
             }
         }
     }

@@ -66,18 +66,10 @@ namespace UnityEngine
         static readonly HashSet<(int, int)> ignoredLayers = new HashSet<(int, int)>();
         internal static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
 
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+        public static void IgnoreLayerCollision(int layer1, int layer2)
         {
-            if (ignore)
-            {
-                ignoredLayers.Add((layer1, layer2));
-                ignoredLayers.Add((layer2, layer1));
-            }
-            else
-            {
-                ignoredLayers.Remove((layer1, layer2));
-                ignoredLayers.Remove((layer2, layer1));
-            }
+            ignoredLayers.Add((layer1, layer2));
+            ignoredLayers.Add((layer2, layer1));
         }
 
         internal static void Step(float dt)
