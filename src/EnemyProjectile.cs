@@ -26,9 +26,9 @@ public class EnemyProjectile : MonoBehaviour
     void Update()
     {
         Vector2 spd = new Vector2(transform.right.x, transform.right.y);
-        // Velocity is scaled by the frame's deltaTime, so travel speed depends on the frame rate.
-        // At 60 fps with speed 1, the speed is about 0.67.
-        rb.velocity = spd * Time.deltaTime * speed * 40;
+        // Velocity is scaled by the fixed step, so travel speed does not depend on the frame rate.
+        // With the default step of 0.02 s and speed 1, the speed is 0.8.
+        rb.velocity = spd * Time.fixedDeltaTime * speed * 40;
         time -= Time.deltaTime;
         if(time <= 0)
         {

@@ -56,13 +56,16 @@ public class EnemyRanged : EnemyBasic
                 }
                 rb.velocity = direction * speed * Time.fixedDeltaTime;
             }
-            // The 0.01 tolerance allows a shot once the delay has almost expired.
-            if (Vector2.Distance(transform.position, player.transform.position) < attackRange && curFireDelay <= 0.01f)
+            if (Vector2.Distance(transform.position, player.transform.position) < attackRange)
             {
                 rb.velocity = Vector2.zero;
-                // The shot takes this enemy's rotation, which faces the player plus the wobble.
-                Instantiate(projectile, transform.position, transform.rotation);
-                curFireDelay = fireDelay;
+                // The 0.01 tolerance allows a shot once the delay has almost expired.
+                if (curFireDelay <= 0.01f)
+                {
+                    // The shot takes this enemy's rotation, which faces the player plus the wobble.
+                    Instantiate(projectile, transform.position, transform.rotation);
+                    curFireDelay = fireDelay;
+                }
             }
         }
     }

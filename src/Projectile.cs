@@ -26,8 +26,8 @@ public class Projectile : MonoBehaviour
     void Update()
     {
         Vector2 spd = new Vector2(transform.right.x, transform.right.y);
-        // Scaled by deltaTime, so speed depends on the frame rate (×40 to compensate).
-        rb.velocity = spd * Time.deltaTime * speed * 40;
+        // Scaled by the fixed step, so speed does not depend on the frame rate (×40 to compensate).
+        rb.velocity = spd * Time.fixedDeltaTime * speed * 40;
         time -= Time.deltaTime;
         if (time <= 0)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -224,15 +225,24 @@ public class JobTests
         Engine.Run(0.22f);
         Assert.Equal(Color.white, fast.GetComponent<SpriteRenderer>().color);
 
-        Play.Load("MainScene");
-        player = Play.Player;
-        Play.Enemy<EnemyRanged>(2.5f);
-        Engine.Run(1.48f);
-        Assert.Empty(Engine.Components<EnemyProjectile>());
-        Engine.Run(0.04f);
-        Assert.Single(Engine.Components<EnemyProjectile>());
-        Engine.Run(0.4f);
-        Assert.Equal(player.maxHealth - 6, player.health);
+        // The ranged one stands while it waits to fire, and its shot is as fast at 100 frames a
+        // second as at 50.
+        var shotSpeeds = new List<float>();
+        foreach (float frameTime in new[] { 0.02f, 0.01f })
+        {
+            Play.Load("MainScene");
+            Engine.FrameTime = frameTime;
+            player = Play.Player;
+            EnemyRanged ranged = Play.Enemy<EnemyRanged>(1.2f);
+            Engine.Run(1.48f);
+            Assert.Empty(Engine.Components<EnemyProjectile>());
+            Assert.Equal((1.2f, 0f), (ranged.transform.position.x, ranged.transform.position.y));
+            Engine.Run(0.06f);
+            shotSpeeds.Add(Assert.Single(Engine.Components<EnemyProjectile>()).GetComponent<Rigidbody2D>().velocity.magnitude);
+            Engine.Run(0.4f);
+            Assert.Equal(player.maxHealth - 6, player.health);
+        }
+        Assert.Equal(shotSpeeds[0], shotSpeeds[1], 0.001f);
     }
 
     [Fact]

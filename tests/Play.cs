@@ -30,6 +30,7 @@ static class Play
     public static void Load(string scene, bool withSpawners = false)
     {
         Time.timeScale = 1;
+        Engine.FrameTime = 0.02f;
         SceneManager.LoadScene(scene);
         Engine.Run(0);
         spawners.Clear();

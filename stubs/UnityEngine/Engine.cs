@@ -1,13 +1,15 @@
 // Stand-in for the Unity engine, not the real one: the frame loop that a host runs, in frames of
-// 0.02 s: Start for new behaviours, FixedUpdate and the physics step (not while the time scale is
-// 0), Update, invokes and coroutines, then the frame's destroys and a pending scene load.
+// 0.02 s unless the host sets another: Start for new behaviours, FixedUpdate and the physics step
+// for each fixed step of game time that has passed, Update, invokes and coroutines, then the
+// frame's destroys and a pending scene load.
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public static class Engine
     {
-        public const float FrameTime = 0.02f;
+        public static float FrameTime = 0.02f;
+        static double fixedNow;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Object> destroyed = new List<Object>();
 
@@ -30,7 +32,7 @@ namespace UnityEngine
                 behaviour.started = true;
                 behaviour.SendMessage("Start");
             }
-            if (Time.timeScale > 0)
+            for (; fixedNow + Time.fixedDeltaTime < Time.now + 1e-6; fixedNow += Time.fixedDeltaTime)
             {
                 foreach (MonoBehaviour behaviour in Behaviours(true))
                 {

@@ -10,7 +10,7 @@ namespace UnityEngine
         internal static double now;
         public static float time;
         public static float deltaTime;
-        public static float fixedDeltaTime = Engine.FrameTime;
+        public static float fixedDeltaTime = 0.02f;
         public static float timeScale = 1;
     }
 
