@@ -118,16 +118,17 @@ public class RuleTests
     }
 
     [Fact]
-    public void FireballBlastHurtsThePlayerStandingInIt()
+    public void FireballBlastsOnceAndHurtsThePlayerStandingInIt()
     {
         Play.Load("MainScene");
         PlayerController player = Play.Player;
         EnemyBasic enemy = Play.Enemy<EnemyBasic>(0.7f);
+        EnemyBasic other = Play.Enemy<EnemyBasic>(0.7f);
         Engine.Run(0.02f);
         Use<FireballAbility>(player, KeyCode.Q);
         Engine.Run(0.3f);
         Assert.Equal(player.maxHealth - 20, player.health);
-        Assert.Equal(enemy.maxHealth - 20, enemy.health);
+        Assert.Equal((enemy.maxHealth - 20, other.maxHealth - 20), (enemy.health, other.health));
     }
 
     static void Use<T>(PlayerController player, KeyCode key) where T : Ability
