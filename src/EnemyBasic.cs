@@ -94,11 +94,12 @@ public class EnemyBasic : MonoBehaviour
     }
 
     /// <summary>
-    /// Damage of zero or below is ignored, so it can never heal.
+    /// Damage of zero or below is ignored, so it can never heal, and so is damage once dead, so
+    /// a second hit in the same frame gives no second reward.
     /// </summary>
     public virtual void TakeDamage(int damage, PlayerController player)
     {
-        if (damage <= 0)
+        if (damage <= 0 || health <= 0)
         {
             return;
         }

@@ -73,7 +73,7 @@ public class EnemyMimic : EnemyBasic
     /// </summary>
     public override void TakeDamage(int damage, PlayerController player)
     {
-        if (damage <= 0)
+        if (damage <= 0 || health <= 0)
         {
             return;
         }

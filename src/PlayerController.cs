@@ -134,8 +134,9 @@ public class PlayerController : MonoBehaviour
 
     public void TakeDamage(int damage)
     {
-        // Zero or negative damage is ignored, so it never heals or flashes.
-        if (damage <= 0)
+        // Zero or negative damage is ignored, so it never heals or flashes, and so is damage once
+        // dead, so the player dies once.
+        if (damage <= 0 || health <= 0)
         {
             return;
         }
