@@ -14,8 +14,8 @@ public class FloatingHealthBar : MonoBehaviour
 
     private void Update()
     {
-        // referenceTransform.rotation.z is a quaternion component, not an angle in degrees.
-        transform.rotation = Quaternion.Euler(0.0f, 0.0f, referenceTransform.rotation.z);
+        // The bar turns with the target about z.
+        transform.rotation = Quaternion.Euler(0.0f, 0.0f, referenceTransform.rotation.eulerAngles.z);
         // The bar follows 0.2 units above the target without being its child.
         transform.position = referenceTransform.position + (Vector3.up * 0.2f);
     }

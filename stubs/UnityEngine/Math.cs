@@ -98,6 +98,8 @@ namespace UnityEngine
 
         internal float angle => 2 * MathF.Atan2(z, w) * 180 / MathF.PI;
 
+        public Vector3 eulerAngles => new Vector3(0, 0, angle);
+
         public static Quaternion Inverse(Quaternion rotation) => Euler(0, 0, -rotation.angle);
         public static Quaternion operator *(Quaternion a, Quaternion b) => Euler(0, 0, a.angle + b.angle);
 
