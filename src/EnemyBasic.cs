@@ -94,8 +94,8 @@ public class EnemyBasic : MonoBehaviour
     }
 
     /// <summary>
-    /// Damage of zero or below is ignored, so it can never heal, and so is damage once dead, so
-    /// a second hit in the same frame gives no second reward.
+    /// Damage of zero or below is ignored, so it can never heal. Damage once dead is ignored too,
+    /// so a second hit in the same frame gives no second reward.
     /// </summary>
     public virtual void TakeDamage(int damage, PlayerController player)
     {

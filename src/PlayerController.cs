@@ -134,8 +134,8 @@ public class PlayerController : MonoBehaviour
 
     public void TakeDamage(int damage)
     {
-        // Zero or negative damage is ignored, so it never heals or flashes, and so is damage once
-        // dead, so the player dies once.
+        // Zero or negative damage is ignored, so it never heals or flashes. Damage once dead is
+        // ignored too, so the player dies only once.
         if (damage <= 0 || health <= 0)
         {
             return;
