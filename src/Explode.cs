@@ -26,12 +26,12 @@ public class Explode : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        // The local named player holds an enemy. this.player is the one credited for kills.
-        collision.TryGetComponent<EnemyBasic>(out EnemyBasic player);
-        player?.TakeDamage(damage, this.player);
-        collision.TryGetComponent<PlayerController>(out PlayerController player2);
+        // The player is the one credited for kills.
+        collision.TryGetComponent<EnemyBasic>(out EnemyBasic enemy);
+        enemy?.TakeDamage(damage, player);
+        collision.TryGetComponent<PlayerController>(out PlayerController hitPlayer);
         // The blast also hurts the player who cast it.
-        player2?.TakeDamage(damage);
+        hitPlayer?.TakeDamage(damage);
     }
 
 

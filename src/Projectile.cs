@@ -37,9 +37,9 @@ public class Projectile : MonoBehaviour
 
     void OnTriggerEnter2D(Collider2D collision)
     {
-        // The local named player is actually the enemy that was hit. this.player is the attacker.
-        collision.TryGetComponent<EnemyBasic>(out EnemyBasic player);
-        player?.TakeDamage(damage, this.player);
+        // The player is the attacker, credited for kills.
+        collision.TryGetComponent<EnemyBasic>(out EnemyBasic enemy);
+        enemy?.TakeDamage(damage, player);
         // Hidden and stopped instead of destroyed; the lifetime timer destroys it later.
         if (destroyOnHit)
         {
