@@ -25,10 +25,10 @@ public class EnemyProjectile : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector2 spd = new Vector2(transform.right.x, transform.right.y);
+        Vector2 direction = new Vector2(transform.right.x, transform.right.y);
         // Velocity is scaled by the fixed step, so travel speed does not depend on the frame rate.
         // With the default step of 0.02 s and speed 1, the speed is 0.8.
-        rb.velocity = spd * Time.fixedDeltaTime * speed * 40;
+        rb.velocity = direction * Time.fixedDeltaTime * speed * 40;
         time -= Time.deltaTime;
         if(time <= 0)
         {

@@ -47,10 +47,10 @@ public class EnemySpawner : MonoBehaviour
             // spawned keep their speed.
             if(GetComponentsInChildren<EnemyBasic>().Length < maxEnemies)
             {
-                EnemyBasic thing = Instantiate(enemy, transform);
-                thing.player = player;
-                thing.transform.parent = transform;
-                thing.speed *= speed;
+                EnemyBasic newEnemy = Instantiate(enemy, transform);
+                newEnemy.player = player;
+                newEnemy.transform.parent = transform;
+                newEnemy.speed *= speed;
             }
         }
     }

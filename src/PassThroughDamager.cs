@@ -22,7 +22,7 @@ public class PassThroughDamager : MonoBehaviour
     /// </summary>
     void OnTriggerStay2D(Collider2D collision)
     {
-        collision.TryGetComponent<EnemyBasic>(out EnemyBasic enem);
-        enem?.TakeDamage(damage, player);
+        collision.TryGetComponent<EnemyBasic>(out EnemyBasic enemy);
+        enemy?.TakeDamage(damage, player);
     }
 }

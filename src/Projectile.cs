@@ -25,9 +25,9 @@ public class Projectile : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Vector2 spd = new Vector2(transform.right.x, transform.right.y);
+        Vector2 direction = new Vector2(transform.right.x, transform.right.y);
         // Scaled by the fixed step, so speed does not depend on the frame rate (×40 to compensate).
-        rb.velocity = spd * Time.fixedDeltaTime * speed * 40;
+        rb.velocity = direction * Time.fixedDeltaTime * speed * 40;
         time -= Time.deltaTime;
         if (time <= 0)
         {
