@@ -15,7 +15,7 @@ public class Explode : MonoBehaviour
     void Start()
     {
         sr = GetComponent<SpriteRenderer>();
-        StartCoroutine("DoThing");
+        StartCoroutine("Fade");
     }
 
     // Update is called once per frame
@@ -35,7 +35,7 @@ public class Explode : MonoBehaviour
     }
 
 
-    IEnumerator DoThing()
+    IEnumerator Fade()
     {
         yield return new WaitForSeconds(0.15f);
         sr.color = Color.red;
