@@ -79,13 +79,13 @@ public class PlayerController : MonoBehaviour
         if(dir != Vector2.zero)
         {
             dir.Normalize();
-            float angl = Vector2.Angle(Vector2.right, dir);
+            float angle = Vector2.Angle(Vector2.right, dir);
             // Angle gives 0 to 180 only, so downward headings are negated below; the cosine adds a
             // wobble of up to 4 degrees.
-            rb.SetRotation(angl + Mathf.Cos(Time.time * 10) * 4);
+            rb.SetRotation(angle + Mathf.Cos(Time.time * 10) * 4);
             if (dir.y < 0)
             {
-                rb.SetRotation(-angl + Mathf.Cos(Time.time * 10) * 4);
+                rb.SetRotation(-angle + Mathf.Cos(Time.time * 10) * 4);
             }
             // Multiplying by fixedDeltaTime means speed is scaled per physics step, e.g. speed 250
             // at 0.02s gives 5 units/s.
@@ -209,9 +209,9 @@ public class PlayerController : MonoBehaviour
         }
     }
 
-    internal void Heal(int v)
+    internal void Heal(int amount)
     {
-        health += v;
+        health += amount;
         
         // Heal never raises health above maxHealth.
         health = System.Math.Min(maxHealth, health);
