@@ -4,11 +4,11 @@ using TMPro;
 public class UIPlayerExperience : MonoBehaviour
 {
     public PlayerController player;
-    private TMP_Text TextMeshPro;
+    private TMP_Text text;
     // Start is called before the first frame update
     void Start()
     {
-        TextMeshPro = GetComponent<TMP_Text>();
+        text = GetComponent<TMP_Text>();
     }
 
     // Update is called once per frame
@@ -17,7 +17,7 @@ public class UIPlayerExperience : MonoBehaviour
         // Once the player is destroyed the last shown experience stays on screen.
         if (player != null)
         {
-            TextMeshPro.SetText(player.experience.ToString());
+            text.SetText(player.experience.ToString());
         }
     }
 }

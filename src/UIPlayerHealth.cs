@@ -4,11 +4,11 @@ using TMPro;
 public class UIPlayerHealth : MonoBehaviour
 {
     public PlayerController player;
-    private TMP_Text TextMeshPro;
+    private TMP_Text text;
     // Start is called before the first frame update
     void Start()
     {
-        TextMeshPro = GetComponent<TMP_Text>();
+        text = GetComponent<TMP_Text>();
     }
 
     // Update is called once per frame
@@ -17,9 +17,9 @@ public class UIPlayerHealth : MonoBehaviour
         // After the player is destroyed health reads 0.
         if (player == null)
         {
-            TextMeshPro.SetText("0");
+            text.SetText("0");
             return;
         }
-        TextMeshPro.SetText(player.health.ToString());
+        text.SetText(player.health.ToString());
     }
 }
